@@ -73,7 +73,8 @@ namespace PDFPresenter {
             // drawing on the raw HDC.
             g.TransformPoints(CoordinateSpace.Device, CoordinateSpace.World, pts);
 
-            int hdc = (int)g.GetHdc();
+            IntPtr hdcPtr = g.GetHdc();
+            int hdc = (int)hdcPtr;
             int gdiColourMask = Chisel.GetFillColourMask(color);
             
             // Mask mode ANDs pen and screen colours, so the stroke tints like a highlighter and
@@ -104,7 +105,8 @@ namespace PDFPresenter {
             SafeNativeMethods.SetROP2(hdc, 13); // R2_COPYPEN
             SafeNativeMethods.DeleteObject(oldPen);
 
-            g.ReleaseHdc((IntPtr)hdc);
+            // The HDC goes back as GetHdc gave it; a pointer need not survive the trip through int.
+            g.ReleaseHdc(hdcPtr);
             g.EndContainer(graphicsContainer);
 
         }

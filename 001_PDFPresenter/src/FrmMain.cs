@@ -575,6 +575,11 @@ namespace PDFPresenter {
     }
 
     private void FrmMain_FormClosed(object sender, FormClosedEventArgs e) {
+      // The glass layer stores a page's annotations only when the page changes, so the page on
+      // screen is stored here.
+      if(!string.IsNullOrWhiteSpace(this.glassLayer.CurrentPage)) {
+        this.glassLayer.FlushAnnotationsToStateStore(GlassLayer.GetRelativePagePath(this.glassLayer.CurrentPage));
+      }
     }
 
 
@@ -759,6 +764,8 @@ namespace PDFPresenter {
       // Only OK proceeds; Cancel or closing the box leaves everything in place.
       if(DialogResult.OK == MessageBox.Show(this, "Clicking 'OK' will irretrievably delete\r\nall annotations, and all favourites.\r\nThis is usually done when starting a\r\nnew course. Do you wish to proceed?", "Are you sure?", MessageBoxButtons.OKCancel, MessageBoxIcon.Question)) {
         this.glassLayer.AnnotationStore.RenewStore();
+        // The page on screen drops its annotations too, or its next flush would store them again.
+        this.glassLayer.AttachAnnotations(null);
         this.FavouritesSelected = false;
         this.PagesSelected = true;
         SetPageAndFavouriteVisibility();

@@ -16,10 +16,9 @@ namespace PDFProcessor
     public static class PDFImageGenerator
     {
         /// <summary>
-        /// $GSPATH$ becomes the "GhostScript" folder next to the executing assembly. The quotes
-        /// keep a path with spaces as one file name.
+        /// $GSPATH$ becomes the "GhostScript" folder next to the executing assembly.
         /// </summary>
-        private static readonly string gsCmd = "\"$GSPATH$gswin64c.exe\"";
+        private static readonly string gsCmd = "$GSPATH$gswin64c.exe";
         /// <summary>
         /// The $NAME$ tokens are filled in by GenerateScrolledCropped. Any token left empty leaves
         /// extra spaces, which Ghostscript ignores. %04d numbers the output files 0001.png,
