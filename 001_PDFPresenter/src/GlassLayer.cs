@@ -438,8 +438,9 @@ namespace PDFPresenter
 
 		public void CopyAnnotations()
 		{
-			// Stores the selection list itself as the clipboard contents.
-			GraphicalItem.ClipBoardItems = this.selectedList;
+			// Stores a copy of the selection list as the clipboard contents: a clipboard that reads
+			// the list only when pasting would otherwise find it emptied by Cut.
+			GraphicalItem.ClipBoardItems = this.selectedList.ToList();
 		}
 
 		public void PasteAnnotations()
