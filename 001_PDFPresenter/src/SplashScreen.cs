@@ -56,6 +56,8 @@ namespace PDFPresenter {
             set {
                 lblProgress.Text = value;
                 Show();
+                // Lets the window be mapped and painted before the UI thread is held.
+                Application.DoEvents();
                 Refresh();
                 closeTimer.Stop();
                 closeTimer.Enabled = !CanDismiss;
@@ -63,7 +65,7 @@ namespace PDFPresenter {
         }
 
         /// <summary>
-        /// Keeps the splash in front of the projector window
+        /// Keeps the splash in front of the projector window, when there is one
         /// </summary>
         public void SetMirror(Mirror m) {
             TopMost = m != null;

@@ -12,10 +12,13 @@ namespace PDFPresenter.Tests {
     /// with a projector of the same size
     /// </summary>
     public class DrawingTests : IDisposable {
-        private readonly Form host = new Form { ClientSize = new Size(800, 600) };
-        private readonly GlassLayer glass = new GlassLayer { Dock = DockStyle.Fill };
+        private readonly Form host;
+        private readonly GlassLayer glass;
 
         public DrawingTests() {
+            TestEnv.DoEvents();
+            host = new Form { ClientSize = new Size(800, 600) };
+            glass = new GlassLayer { Dock = DockStyle.Fill };
             host.Controls.Add(glass);
             host.Show();
             glass.CreateMirrorAt(new Rectangle(0, 0, 800, 600));

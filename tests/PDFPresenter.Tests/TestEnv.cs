@@ -11,7 +11,8 @@ using Xunit;
 
 namespace PDFPresenter.Tests {
     /// <summary>
-    /// Per-user data (settings, annotation store, thumbnails) goes to a folder of this test run.
+    /// Per-user data (settings, annotation store, thumbnails) goes to a folder of this test run,
+    /// so a test uses TestEnv before it makes any of the program's windows.
     /// </summary>
     internal static class TestEnv {
         private static readonly string root = Path.Combine(Path.GetTempPath(), "PDFPresenter.Tests." + Guid.NewGuid().ToString("N"));
@@ -74,9 +75,11 @@ namespace PDFPresenter.Tests {
     /// The main window as Program starts it, shown and loaded. Dispose closes every window.
     /// </summary>
     internal sealed class RunningApp : IDisposable {
-        public readonly FrmMain Form = new FrmMain();
+        public readonly FrmMain Form;
 
         public RunningApp() {
+            TestEnv.DoEvents();
+            Form = new FrmMain();
             Form.Show();
             TestEnv.DoEvents(100);
         }
