@@ -267,7 +267,8 @@ namespace PDFPresenter {
             if (untitled != null && untitled.surface != null) {
                 GraphicalItem title = untitled;
                 untitled = null;
-                title.Edit(string.Empty);
+                // Once the menu that made the page has closed, so the typing goes to the title
+                BeginInvoke((Action)(() => title.Edit(string.Empty)));
             }
         }
     }
