@@ -50,15 +50,19 @@ namespace PDFPresenter {
             using (Font theFont = new Font("Arial", 48)) {
                 // The white fill is drawn only when there is text, and it sits behind the text.
                 if (theText != null && theText.Length > 0) {
-                    g.FillEllipse(new SolidBrush(Color.White), outerRect);
-                    StringFormat sf = StringFormat.GenericDefault;
-                    sf.Alignment = StringAlignment.Center;
-                    sf.LineAlignment = StringAlignment.Center;
-                    g.DrawString(theText, theFont, new SolidBrush(txtColour), new RectangleF(giRect.X, giRect.Y, giRect.Width, giRect.Height), sf);
+                    using (SolidBrush fill = new SolidBrush(Color.White), textBrush = new SolidBrush(txtColour)) {
+                        g.FillEllipse(fill, outerRect);
+                        StringFormat sf = StringFormat.GenericDefault;
+                        sf.Alignment = StringAlignment.Center;
+                        sf.LineAlignment = StringAlignment.Center;
+                        g.DrawString(theText, theFont, textBrush, new RectangleF(giRect.X, giRect.Y, giRect.Width, giRect.Height), sf);
+                    }
                 }
             }
             // A fully transparent pen colour means no outline.
-            if (penColour.A != 0) g.DrawEllipse(new Pen(penColour, 6), outerRect);
+            if (penColour.A != 0)
+                using (Pen outline = new Pen(penColour, 6))
+                    g.DrawEllipse(outline, outerRect);
         }
     }
 }

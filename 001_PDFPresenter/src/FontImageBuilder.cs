@@ -30,7 +30,8 @@ namespace PDFPresenter {
             Image img = new Bitmap(Pixels, Pixels, PixelFormat.Format32bppArgb);
             using (Graphics graphics = Graphics.FromImage(img)) {
                 graphics.TextRenderingHint = TextRenderingHint.AntiAlias;
-                graphics.FillRectangle(new SolidBrush(BackColor), 0, 0, Pixels, Pixels);
+                using (SolidBrush back = new SolidBrush(BackColor))
+                    graphics.FillRectangle(back, 0, 0, Pixels, Pixels);
                 GraphicsUnit unit = GraphicsUnit.Pixel;
                 StringFormat format = new StringFormat {
                     Alignment = StringAlignment.Center,
@@ -42,7 +43,8 @@ namespace PDFPresenter {
                 bounds.Y = bounds.Height / 16;
                 // GetBounds of a bitmap gives X as 0, so the height is unchanged here.
                 bounds.Height -= bounds.X;
-                graphics.DrawString(c.ToString(), iconFont, new SolidBrush(foreColor), bounds, format);
+                using (SolidBrush fore = new SolidBrush(foreColor))
+                    graphics.DrawString(c.ToString(), iconFont, fore, bounds, format);
             }
             return img;
         }
@@ -68,9 +70,9 @@ namespace PDFPresenter {
         }
 
         public void CreatePngFile(char c, string folder) {
-            Image img = this.ImageFromCharacter(c);
             // An existing file of the same name is overwritten.
-            img.Save(System.IO.Path.Combine(folder, ToPngName(c)));
+            using (Image img = this.ImageFromCharacter(c))
+                img.Save(System.IO.Path.Combine(folder, ToPngName(c)));
         }
 
         /// <summary>

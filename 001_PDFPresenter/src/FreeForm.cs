@@ -162,8 +162,8 @@ namespace PDFPresenter
             // the start cap, so it sits on the first point.
             if (ptList.Count == 2 && hasArrowHead)
             {
-                AdjustableArrowCap aCap = new AdjustableArrowCap(6, 8);
-                p.CustomStartCap = aCap;
+                using (AdjustableArrowCap aCap = new AdjustableArrowCap(6, 8))
+                    p.CustomStartCap = aCap;
             }
             else
             {
@@ -173,7 +173,8 @@ namespace PDFPresenter
             if (ptList.Count == 1)
             {
                 Point tmp = ptList[0];
-                g.FillEllipse(new SolidBrush(penColour), tmp.X - 1.5f, tmp.Y - 1.5f, 3, 3);
+                using (SolidBrush dot = new SolidBrush(penColour))
+                    g.FillEllipse(dot, tmp.X - 1.5f, tmp.Y - 1.5f, 3, 3);
             }
             for (int i = 1; i < ptList.Count; i++)
             {
@@ -188,6 +189,7 @@ namespace PDFPresenter
             {
                 g.DrawRectangle(p, giRect);
             }
+            p.Dispose();
         }
     }
 }

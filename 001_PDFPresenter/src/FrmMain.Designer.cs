@@ -703,7 +703,7 @@ namespace PDFPresenter {
             // 
             // openFileDialog
             // 
-            this.openFileDialog.DefaultExt = "\".pdf\"";
+            this.openFileDialog.DefaultExt = "pdf";
             this.openFileDialog.Filter = "PDF files (*.pdf)|*.pdf|All files (*.*)|*.*";
             this.openFileDialog.FilterIndex = 0;
             this.openFileDialog.Title = "Open PDF file to be presented";

@@ -738,7 +738,7 @@ namespace PDFPresenter {
     #endregion
 
     /// <summary>
-    /// Hide the mirror while minimised, show it otherwise
+    /// Hide the mirror while minimised, show it otherwise unless the user has hidden it
     /// </summary>
     /// <param name="sender"></param>
     /// <param name="e"></param>
@@ -748,7 +748,7 @@ namespace PDFPresenter {
       if(this.glassLayer.MirrorForm != null) {
         if(this.WindowState == FormWindowState.Minimized) {
           this.glassLayer.MirrorForm.Hide();
-        } else {
+        } else if(!this.MirrorHidden) {
           this.glassLayer.MirrorForm.Show();
         }
       }
@@ -879,7 +879,8 @@ namespace PDFPresenter {
     private void CaptureToolStripMenuItem_Click(object sender, EventArgs e) {
       // Hide the mirror first so the screen scrape captures what lies beneath it rather than the
       // mirror itself.
-      if(!this.MirrorHidden) {
+      bool wasShown = !this.MirrorHidden;
+      if(wasShown) {
         this.HideMirrorToolStripMenuItem_Click(sender, e);
       }
       // Let the pending hide and repaint messages run before the capture; without this the mirror
@@ -890,9 +891,8 @@ namespace PDFPresenter {
       if(!this.FavouritesSelected) {
         this.FavouritesToolStripMenuItem_Click(sender, e);
       }
-      // After the first step MirrorHidden is always true, so this toggle always leaves the mirror
-      // shown once the capture is done.
-      if(this.MirrorHidden) {
+      // The mirror is shown again only if it was shown before the capture.
+      if(wasShown) {
         this.HideMirrorToolStripMenuItem_Click(sender, e);
       }
     }

@@ -275,7 +275,9 @@ namespace PDFPresenter
 				// Trigger, if needed, cachedImage refresh
 				if (paintArea.Size != interimSize || imagePath != currImagePath)
 				{
+					Image oldImage = paintArea.Image;
 					paintArea.Image = PageFavList.ResizeImage(currImage, paintArea.Size);
+					oldImage?.Dispose();
 				}
 
 				if (this.MirrorForm != null)
@@ -388,6 +390,9 @@ namespace PDFPresenter
 			{
 				using (Graphics gr = Graphics.FromImage(bmp))
 				{
+					// Items are in annotation units, scaled to the bitmap as PaintArea_Paint does.
+					float fFactor = (float)(this.paintArea.Width / 4096d);
+					gr.ScaleTransform(fFactor, fFactor);
 					foreach (GraphicalItem gi in this.Annotations.Where(i => !i.Deleted))
 					{
 						if (gi is Chisel || gi.IsHighlight)
@@ -781,20 +786,22 @@ namespace PDFPresenter
 					float spotRadius = (float)AnnotationToPaintAreaCoord(3d, this.paintArea);
 
 					using (Graphics gr = this.paintArea.CreateGraphics())
+					using (SolidBrush spotBrush = new SolidBrush(this.CurrPenColour))
 					{
 						gr.SmoothingMode = SmoothingMode.AntiAlias;
-						gr.FillEllipse(new SolidBrush(this.CurrPenColour), e.X - spotRadius, e.Y - spotRadius, 2 * spotRadius, 2 * spotRadius);
+						gr.FillEllipse(spotBrush, e.X - spotRadius, e.Y - spotRadius, 2 * spotRadius, 2 * spotRadius);
 					}
 
 					if (this.MirrorForm != null && this.MirrorForm.CanDraw)
 					{
-						spotRadius = (float)AnnotationToPaintAreaCoord(3d, this.MirrorForm.paintArea);
+						// The spot is in this layer's pixels; the scale takes it to the mirror's.
 						using (Graphics mpGr = this.MirrorForm.paintArea.CreateGraphics())
+						using (SolidBrush spotBrush = new SolidBrush(this.CurrPenColour))
 						{
 							mpGr.SmoothingMode = SmoothingMode.AntiAlias;
 							float scale = this.MirrorForm.paintArea.Width / (float)this.paintArea.Width;
 							mpGr.ScaleTransform(scale, scale);
-							mpGr.FillEllipse(new SolidBrush(this.CurrPenColour), e.X - spotRadius, e.Y - spotRadius, 2 * spotRadius, 2 * spotRadius);
+							mpGr.FillEllipse(spotBrush, e.X - spotRadius, e.Y - spotRadius, 2 * spotRadius, 2 * spotRadius);
 						}
 					}
 				}
@@ -937,6 +944,8 @@ namespace PDFPresenter
 										mpGr.DrawLine(htPen, this.prevPoint, newPoint);
 									}
 								}
+
+								htPen.Dispose();
 							}
 						}
 					}
@@ -1022,27 +1031,32 @@ namespace PDFPresenter
 			if (this.StripTeaseYCoord < GlassLayer.NoStripTease)
 			{
 				int stripPixel = AnnotationToPaintAreaCoord(this.StripTeaseYCoord, this.paintArea);
-				SolidBrush htBrush = new SolidBrush(Color.FromArgb(64, this.CurrPenColour));
-
-				gr.FillRectangle(htBrush, 0, stripPixel, this.paintArea.Width, this.paintArea.Height - stripPixel);
+				using (SolidBrush htBrush = new SolidBrush(Color.FromArgb(64, this.CurrPenColour)))
+				{
+					gr.FillRectangle(htBrush, 0, stripPixel, this.paintArea.Width, this.paintArea.Height - stripPixel);
+				}
 			}
 
 			// do a very noticeable blank on top of glassheet after drawing for blanked forms
 			if (this.MirrorForm != null && this.MirrorForm.ForcedBlank)
 			{
 				// Dims this layer and labels it whenever the mirror is forced blank.
-				SolidBrush htBrush = new SolidBrush(Color.FromArgb(64, Color.Black));
-				gr.FillRectangle(htBrush, 0, 0, this.paintArea.Width, this.paintArea.Height);
-				StringFormat stringFormat = StringFormat.GenericDefault;
-				stringFormat.Alignment = StringAlignment.Center;
-				stringFormat.LineAlignment = StringAlignment.Center;
+				using (SolidBrush htBrush = new SolidBrush(Color.FromArgb(64, Color.Black)))
+				using (StringFormat stringFormat = StringFormat.GenericDefault)
+				using (Font blankFont = new Font("Arial", 84))
+				using (SolidBrush textBrush = new SolidBrush(Color.Red))
+				{
+					gr.FillRectangle(htBrush, 0, 0, this.paintArea.Width, this.paintArea.Height);
+					stringFormat.Alignment = StringAlignment.Center;
+					stringFormat.LineAlignment = StringAlignment.Center;
 
-				gr.DrawString(
-					"Projector blanked",
-					new Font("Arial", 84),
-					new SolidBrush(Color.Red),
-					new RectangleF(0, 0, this.paintArea.Width, this.paintArea.Height),
-					stringFormat);
+					gr.DrawString(
+						"Projector blanked",
+						blankFont,
+						textBrush,
+						new RectangleF(0, 0, this.paintArea.Width, this.paintArea.Height),
+						stringFormat);
+				}
 			}
 		}
 

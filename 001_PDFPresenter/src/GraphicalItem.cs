@@ -319,7 +319,9 @@ namespace PDFPresenter
         {
             if (theText != null && theText.Length > 0)
             {
-                g.FillRectangle(new SolidBrush(fillColour), giRect);
+                using (SolidBrush fill = new SolidBrush(fillColour))
+                    g.FillRectangle(fill, giRect);
+                using (SolidBrush textBrush = new SolidBrush(txtColour))
                 using (Font f = new Font("Arial", 48))
                 {
                     if (IsHighlight || penColour.A != 0)
@@ -329,7 +331,7 @@ namespace PDFPresenter
                         format.LineAlignment = StringAlignment.Center;
 
                         g.DrawString(theText, 
-                            f, new SolidBrush(txtColour),
+                            f, textBrush,
                             new RectangleF(giRect.X, giRect.Y,
                             giRect.Width, giRect.Height),
                             format
@@ -338,7 +340,7 @@ namespace PDFPresenter
                     else
                     {
                         g.DrawString(theText, f,
-                            new SolidBrush(txtColour), new Point(
+                            textBrush, new Point(
                                 giRect.X + 4,
                                 giRect.Y + (int)PenWidth/2));
                     }
@@ -348,7 +350,8 @@ namespace PDFPresenter
             {
                 if (fillColour == Color.White)
                     //  fill overides edge colour
-                    g.FillRectangle(new SolidBrush(fillColour), giRect);
+                    using (SolidBrush fill = new SolidBrush(fillColour))
+                        g.FillRectangle(fill, giRect);
                 else if (fillColour.A != 0 && fillColour.A != 255)
                 {
                     int mask = Chisel.GetFillColourMask(fillColour);

@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Drawing;
 using System.Text;
 using System.Diagnostics;
+using System.Globalization;
 
 namespace PDFProcessor
 {
@@ -45,8 +46,7 @@ namespace PDFProcessor
 
         public static string Shell(string cmd, string args, bool waitForIt)
         {
-            Process proc = new Process();
-
+            using (Process proc = new Process())
             using (Stream outs = new MemoryStream())
             using (TextWriter outw = new StreamWriter(outs))
             using (Stream errs = new MemoryStream())
@@ -150,10 +150,12 @@ namespace PDFProcessor
             string args = PDFImageGenerator.gsArgs.Replace("$PIXPERINCH$", pixelsPerInch.ToString());
             args = args.Replace("$OUTDIR$", PDFImageGenerator.ImagesFolderFor(pdfPath));
             args = args.Replace("$INPUTFILE$", pdfPath);
-            // A page number of 0 or less renders every page.
+            // A page number of 0 or less renders every page. A single page is written as 0000.png,
+            // a name no page has, so the pages already there are left alone.
             if (pageNumber > 0)
             {
                 args = args.Replace("$PAGELIST$", string.Format("-sPageList={0}", pageNumber));
+                args = args.Replace("%04d.png", "0000.png");
             }
             else
             {
@@ -183,19 +185,19 @@ namespace PDFProcessor
                 // starts. Each page is scaled by zoom and then moved so the point blhcPoints, in
                 // PDF points, ends up at the bottom-left corner. With zoom 2 and point (100,50) it
                 // becomes "2 2 scale -100 -50 translate".
-                args = args.Replace("$OFFSET$", string.Format("-c \"<</BeginPage{{{0} {1} scale {2} {3} translate}}>> setpagedevice\" -f", zoom, zoom, -blhcPoints.X, -blhcPoints.Y));
+                args = args.Replace("$OFFSET$", string.Format(CultureInfo.InvariantCulture, "-c \"<</BeginPage{{{0} {1} scale {2} {3} translate}}>> setpagedevice\" -f", zoom, zoom, -blhcPoints.X, -blhcPoints.Y));
             }
 
             Shell(cmd, args, true);
 
-            // Ghostscript numbers output files from 0001 whatever page was asked for, so a
-            // single-page render lands in 0001.png and is renamed to the real page number.
-            // File.Move throws if that target name already exists, for example when the same page
-            // is rendered twice.
+            // Ghostscript would number a single page 0001 whatever page was asked for, so it lands
+            // in 0000.png and is renamed to the real page number, in place of any image that page
+            // already had.
             if (pageNumber > 0)
             {
-                //rename 0001.png to 0032.png, or whatever (PNG outuput force the page number to start from 1)
-                File.Move(Path.Combine(PDFImageGenerator.ImagesFolderFor(pdfPath), "0001.png"), Path.Combine(PDFImageGenerator.ImagesFolderFor(pdfPath), $"{pageNumber:D4}.png"));
+                //rename 0000.png to 0032.png, or whatever
+                File.Delete(Path.Combine(PDFImageGenerator.ImagesFolderFor(pdfPath), $"{pageNumber:D4}.png"));
+                File.Move(Path.Combine(PDFImageGenerator.ImagesFolderFor(pdfPath), "0000.png"), Path.Combine(PDFImageGenerator.ImagesFolderFor(pdfPath), $"{pageNumber:D4}.png"));
             }
         }
 

@@ -48,6 +48,9 @@ namespace StateStore {
                     return new StateStore(path) { AutoSave = autoSave };
                 }
             } catch {
+                // An unreadable file is kept as path + ".bak" before the new store overwrites it.
+                if (File.Exists(path))
+                    File.Copy(path, path + ".bak", true);
                 return new StateStore(path) { AutoSave = autoSave };
             }
         }
@@ -60,13 +63,14 @@ namespace StateStore {
         }
 
         public bool SaveTo(string dstPath) {
-            // Save the store
+            // Save the store; Dirty tells of the store's own file, so another path is always written
             try {
-                if (Dirty) {
+                if (Dirty || dstPath != path) {
                     IFormatter formatter = new BinaryFormatter();
                     using (Stream stream = new FileStream(dstPath, FileMode.Create, FileAccess.Write, FileShare.None)) {
                         formatter.Serialize(stream, this);
-                        Dirty = false;
+                        if (dstPath == path)
+                            Dirty = false;
                     }
                 }
                 return true;

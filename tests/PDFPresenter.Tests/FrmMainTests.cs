@@ -83,6 +83,9 @@ namespace PDFPresenter.Tests {
                 Assert.True(mirror.CanDraw);
                 app.Click("hideMirrorToolStripMenuItem");
                 Assert.False(mirror.Visible);
+                app.Form.Width -= 20;
+                TestEnv.DoEvents(100);
+                Assert.False(mirror.Visible);
                 app.Click("hideMirrorToolStripMenuItem");
                 Assert.True(mirror.Visible);
             }
@@ -165,6 +168,12 @@ namespace PDFPresenter.Tests {
                 Assert.NotNull(GraphicalItem.txt);
 
                 app.Glass.Annotations.Add(Box(app.Glass));
+                app.Glass.HandDrawnTakeHomeFolder = TestEnv.NewFolder();
+                app.Glass.SaveIfHandDrawn(page);
+                using (Bitmap saved = new Bitmap(Path.Combine(app.Glass.HandDrawnTakeHomeFolder, page + ".png"))) {
+                    Rectangle box = GlassLayer.AnnotationToPaintAreaCoord(Box(app.Glass).OuterRect(), app.Glass.paintArea);
+                    Assert.Equal(Color.Red.ToArgb(), saved.GetPixel(box.Left, box.Top + box.Height / 2).ToArgb());
+                }
                 app.Click("deleteAllToolStripMenuItem");
                 List<GraphicalItem> live = Live(app.Glass);
                 Assert.Equal(2, live.Count);
@@ -187,6 +196,11 @@ namespace PDFPresenter.Tests {
                 }
                 Assert.True(app.Glass.MirrorForm.Visible);
                 Assert.False(app.Form.MirrorHidden);
+
+                app.Click("hideMirrorToolStripMenuItem");
+                app.Click("captureToolStripMenuItem");
+                Assert.False(app.Glass.MirrorForm.Visible);
+                Assert.True(app.Form.MirrorHidden);
             }
         }
     }

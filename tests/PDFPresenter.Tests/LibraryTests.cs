@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using PDFProcessor;
 using PdfSharp;
@@ -52,9 +53,36 @@ namespace PDFPresenter.Tests {
 
         [Fact]
         public void GenerateOfOnePageLeavesItUnderItsOwnNumber() {
-            string pdf = MakePdf(false, false, false);
+            string pdf = MakePdf(false, true, false);
+            string folder = PDFImageGenerator.ImagesFolderFor(pdf);
             PDFImageGenerator.Generate(pdf, 72, 2);
-            Assert.Equal(new[] { "0002.png" }, Array.ConvertAll(Directory.GetFiles(PDFImageGenerator.ImagesFolderFor(pdf)), Path.GetFileName));
+            Assert.Equal(new[] { "0002.png" }, Array.ConvertAll(Directory.GetFiles(folder), Path.GetFileName));
+
+            // Rendered again once every page is there, the page replaces its own image alone.
+            PDFImageGenerator.Generate(pdf, 72);
+            PDFImageGenerator.Generate(pdf, 72, 2);
+            string[] names = Array.ConvertAll(Directory.GetFiles(folder), Path.GetFileName);
+            Array.Sort(names);
+            Assert.Equal(new[] { "0001.png", "0002.png", "0003.png" }, names);
+            using (Image first = Image.FromFile(Path.Combine(folder, "0001.png")), second = Image.FromFile(Path.Combine(folder, "0002.png"))) {
+                Assert.Equal(new Size(595, 842), first.Size);
+                Assert.NotEqual(first.Size, second.Size);
+            }
+        }
+
+        [Fact]
+        public void GenerateScrolledCroppedWritesItsZoomWithADecimalPointInAnyCulture() {
+            string pdf = MakePdf(false);
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try {
+                PDFImageGenerator.GenerateScrolledCropped(pdf, 72, new Point(100, 50), 1.5, new Size(300, 200));
+            } finally {
+                CultureInfo.CurrentCulture = culture;
+            }
+            using (Image page = Image.FromFile(Path.Combine(PDFImageGenerator.ImagesFolderFor(pdf), "0001.png"))) {
+                Assert.Equal(new Size(300, 200), page.Size);
+            }
         }
 
         [Fact]
@@ -91,6 +119,9 @@ namespace PDFPresenter.Tests {
             Assert.True(store.SaveTo(copy));
             Assert.Equal("3", StateStore.StateStore.Load(copy, false)["page"]);
             store.Save();
+            Assert.Equal("3", StateStore.StateStore.Load(path, false)["page"]);
+            Assert.True(StateStore.StateStore.Load(copy, false).SaveTo(path + ".copy"));
+            Assert.Equal("3", StateStore.StateStore.Load(path + ".copy", false)["page"]);
             store.RenewStore();
             Assert.Empty(StateStore.StateStore.Load(path, false).Keys);
         }
@@ -101,6 +132,7 @@ namespace PDFPresenter.Tests {
             File.WriteAllText(path, "not a store");
             StateStore.StateStore store = StateStore.StateStore.Load(path, true);
             Assert.Empty(store.Keys);
+            Assert.Equal("not a store", File.ReadAllText(path + ".bak"));
             store["x"] = 1;
             Assert.Equal(1, StateStore.StateStore.Load(path, false)["x"]);
         }
