@@ -196,8 +196,9 @@ namespace PDFProcessor
             if (pageNumber > 0)
             {
                 //rename 0000.png to 0032.png, or whatever
-                File.Delete(Path.Combine(PDFImageGenerator.ImagesFolderFor(pdfPath), $"{pageNumber:D4}.png"));
-                File.Move(Path.Combine(PDFImageGenerator.ImagesFolderFor(pdfPath), "0000.png"), Path.Combine(PDFImageGenerator.ImagesFolderFor(pdfPath), $"{pageNumber:D4}.png"));
+                string pagePath = Path.Combine(PDFImageGenerator.ImagesFolderFor(pdfPath), $"{pageNumber:D4}.png");
+                File.Delete(pagePath);
+                File.Move(Path.Combine(PDFImageGenerator.ImagesFolderFor(pdfPath), "0000.png"), pagePath);
             }
         }
 
