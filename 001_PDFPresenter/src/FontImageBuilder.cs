@@ -64,7 +64,8 @@ namespace PDFPresenter {
                 RectangleF bounds = underLay.GetBounds(ref unit);
                 bounds.Y = bounds.Height / 16;
                 bounds.Height -= bounds.X;
-                graphics.DrawString(c.ToString(), iconFont, new SolidBrush(foreColor), bounds, format);
+                using (SolidBrush fore = new SolidBrush(foreColor))
+                    graphics.DrawString(c.ToString(), iconFont, fore, bounds, format);
             }
             return underLay;
         }

@@ -11,7 +11,9 @@ namespace PDFPresenter {
             // Any typed text, on its fill, goes under the outline.
             base.Draw(p, g);
             // A fully transparent pen colour means no outline.
-            if (penColour.A != 0) g.DrawRectangle(new Pen(penColour, 6), giRect);
+            if (penColour.A != 0)
+                using (Pen outline = new Pen(penColour, 6))
+                    g.DrawRectangle(outline, giRect);
         }
     }
 }
