@@ -733,7 +733,7 @@ namespace PDFPresenter {
             this.glassLayer.MirrorForm = null;
             this.glassLayer.Name = "glassLayer";
             this.glassLayer.SelectedScreen = null;
-            this.glassLayer.ShownPart = PDFPresenter.ImagePart.All;
+            this.glassLayer.ShownPart = PDFPresenter.ImagePart.Whole;
             this.glassLayer.Size = new System.Drawing.Size(674, 607);
             this.glassLayer.TabIndex = 3;
             this.glassLayer.Resize += new System.EventHandler(this.GlassLayer_Resize);

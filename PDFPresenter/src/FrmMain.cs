@@ -641,7 +641,7 @@ namespace PDFPresenter {
       this.topToolStripMenuItem.BackColor = SystemColors.Control;
       this.bottomToolStripMenuItem.BackColor = SystemColors.Control;
       this.wholePageToolStripMenuItem.BackColor = Color.FromArgb(200, 226, 255);
-      this.glassLayer.ShownPart = ImagePart.All;
+      this.glassLayer.ShownPart = ImagePart.Whole;
     }
 
     /// <summary>

@@ -55,7 +55,7 @@ namespace PDFPresenter.Tests {
             Assert.Equal(glass.paintArea.Bounds, glass.MirrorForm.paintArea.Bounds);
             glass.ShownPart = ImagePart.Bottom;
             Assert.Equal(new Rectangle(175, -600, 450, 1200), glass.MirrorForm.paintArea.Bounds);
-            glass.ShownPart = ImagePart.All;
+            glass.ShownPart = ImagePart.Whole;
             Assert.Equal(new Rectangle(287, 0, 225, 600), glass.MirrorForm.paintArea.Bounds);
         }
 
