@@ -82,10 +82,10 @@ namespace PDFPresenter {
             int fnMode = 9; // R2_MASKPEN
             SafeNativeMethods.SetROP2(hdc, fnMode);
 
-            int oldPen = SafeNativeMethods.CreatePen(0, penWidth, gdiColourMask); // PS_SOLID
+            int pen = SafeNativeMethods.CreatePen(0, penWidth, gdiColourMask); // PS_SOLID
             // The new pen is selected and the previous pen kept so it can be restored and the new
             // one deleted afterwards.
-            oldPen = SafeNativeMethods.SelectObject(hdc, oldPen);
+            pen = SafeNativeMethods.SelectObject(hdc, pen);
             
             // The first point goes to MoveToEx; PolylineTo takes only the rest.
             var win32Points = new SafeNativeMethods.Win32Point[pts.Length - 1];
@@ -99,11 +99,11 @@ namespace PDFPresenter {
                 SafeNativeMethods.PolylineTo(hdc, p, win32Points.Length);
             }
             
-            oldPen = SafeNativeMethods.SelectObject(hdc, oldPen);
+            pen = SafeNativeMethods.SelectObject(hdc, pen);
             
             // Back to normal copy mode before the HDC goes back to GDI+.
             SafeNativeMethods.SetROP2(hdc, 13); // R2_COPYPEN
-            SafeNativeMethods.DeleteObject(oldPen);
+            SafeNativeMethods.DeleteObject(pen);
 
             // The HDC goes back as GetHdc gave it; a pointer need not survive the trip through int.
             g.ReleaseHdc(hdcPtr);

@@ -64,7 +64,7 @@ namespace PDFPresenter {
             this.addFavouriteToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.blackoutToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.handDrawingToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.nudgeUpToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.nudgedToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.topToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.bottomToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.wholePageToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -109,7 +109,7 @@ namespace PDFPresenter {
             this.addFavouriteToolStripMenuItem,
             this.blackoutToolStripMenuItem,
             this.handDrawingToolStripMenuItem,
-            this.nudgeUpToolStripMenuItem,
+            this.nudgedToolStripMenuItem,
             this.tsTxtPageNum});
             this.mainMenu.Location = new System.Drawing.Point(0, 0);
             this.mainMenu.Name = "mainMenu";
@@ -432,7 +432,7 @@ namespace PDFPresenter {
             this.aboutToolStripMenuItem.Name = "aboutToolStripMenuItem";
             this.aboutToolStripMenuItem.Size = new System.Drawing.Size(143, 22);
             this.aboutToolStripMenuItem.Text = "About ...";
-            this.aboutToolStripMenuItem.Click += new System.EventHandler(this.AboutToolStripMenuItem_Click_1);
+            this.aboutToolStripMenuItem.Click += new System.EventHandler(this.AboutToolStripMenuItem_Click);
             // 
             // quitToolStripMenuItem
             // 
@@ -493,17 +493,17 @@ namespace PDFPresenter {
             this.handDrawingToolStripMenuItem.Text = "Drawing";
             this.handDrawingToolStripMenuItem.Click += new System.EventHandler(this.HandDrawingToolStripMenuItem_Click);
             // 
-            // nudgeUpToolStripMenuItem
+            // nudgedToolStripMenuItem
             // 
-            this.nudgeUpToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.nudgedToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.topToolStripMenuItem,
             this.bottomToolStripMenuItem,
             this.wholePageToolStripMenuItem});
-            this.nudgeUpToolStripMenuItem.Name = "nudgeUpToolStripMenuItem";
-            this.nudgeUpToolStripMenuItem.Overflow = System.Windows.Forms.ToolStripItemOverflow.AsNeeded;
-            this.nudgeUpToolStripMenuItem.Padding = new System.Windows.Forms.Padding(4, 8, 4, 0);
-            this.nudgeUpToolStripMenuItem.Size = new System.Drawing.Size(62, 76);
-            this.nudgeUpToolStripMenuItem.Text = "&Nudged";
+            this.nudgedToolStripMenuItem.Name = "nudgedToolStripMenuItem";
+            this.nudgedToolStripMenuItem.Overflow = System.Windows.Forms.ToolStripItemOverflow.AsNeeded;
+            this.nudgedToolStripMenuItem.Padding = new System.Windows.Forms.Padding(4, 8, 4, 0);
+            this.nudgedToolStripMenuItem.Size = new System.Drawing.Size(62, 76);
+            this.nudgedToolStripMenuItem.Text = "&Nudged";
             // 
             // topToolStripMenuItem
             // 
@@ -830,7 +830,7 @@ namespace PDFPresenter {
         private System.Windows.Forms.ToolStripMenuItem addFavouriteToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem blackoutToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem handDrawingToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem nudgeUpToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem nudgedToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem pagesToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem favouritesToolStripMenuItem;
         private PageFavList pageFavList;

@@ -181,7 +181,7 @@ namespace PDFPresenter {
       this.addFavouriteToolStripMenuItem.Image = this.MenuImages[15];
       this.blackoutToolStripMenuItem.Image = this.MenuImages[16];
       this.handDrawingToolStripMenuItem.Image = this.MenuImages[17];
-      this.nudgeUpToolStripMenuItem.Image = this.MenuImages[18];
+      this.nudgedToolStripMenuItem.Image = this.MenuImages[18];
       this.minimiseToolStripMenuItem.Image = this.MenuImages[19];
       this.quitToolStripMenuItem.Image = this.MenuImages[20];
       this.pagesToolStripMenuItem.Image = this.MenuImages[21];
@@ -656,7 +656,7 @@ namespace PDFPresenter {
       frmTimer.Show();
     }
 
-    private void AboutToolStripMenuItem_Click_1(object sender, EventArgs e) {
+    private void AboutToolStripMenuItem_Click(object sender, EventArgs e) {
       this.splash = new SplashScreen();
       this.splash.SetMirror(this.glassLayer.MirrorForm);
       // Unlike the loading splash, this one can be dismissed by the user; ShowDialog blocks until
