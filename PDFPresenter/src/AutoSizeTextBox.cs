@@ -60,7 +60,7 @@ namespace PDFPresenter {
         public static Font AnnotationFont {
             get {
                 if (annotationFont == null) {
-                    annotationFont = new Font("Arial", 48);
+                    annotationFont = new Font("Arial", GlassLayer.AnnotationUnitFontHeight);
                 }
                 return annotationFont;
             }

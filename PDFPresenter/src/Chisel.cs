@@ -79,8 +79,7 @@ namespace PDFPresenter {
             
             // Mask mode ANDs pen and screen colours, so the stroke tints like a highlighter and
             // the text under it stays visible.
-            int fnMode = 9; // R2_MASKPEN
-            SafeNativeMethods.SetROP2(hdc, fnMode);
+            SafeNativeMethods.SetROP2(hdc, (int)BinaryRasterOp.R2_MASKPEN);
 
             int pen = SafeNativeMethods.CreatePen(0, penWidth, gdiColourMask); // PS_SOLID
             // The new pen is selected and the previous pen kept so it can be restored and the new
@@ -102,7 +101,7 @@ namespace PDFPresenter {
             pen = SafeNativeMethods.SelectObject(hdc, pen);
             
             // Back to normal copy mode before the HDC goes back to GDI+.
-            SafeNativeMethods.SetROP2(hdc, 13); // R2_COPYPEN
+            SafeNativeMethods.SetROP2(hdc, (int)BinaryRasterOp.R2_COPYPEN);
             SafeNativeMethods.DeleteObject(pen);
 
             // The HDC goes back as GetHdc gave it; a pointer need not survive the trip through int.

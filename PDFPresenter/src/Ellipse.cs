@@ -47,7 +47,7 @@ namespace PDFPresenter {
 
         public override void Draw(Control p, Graphics g) {
             Rectangle outerRect = MulByRootTwo(giRect);
-            using (Font theFont = new Font("Arial", 48)) {
+            using (Font theFont = new Font("Arial", GlassLayer.AnnotationUnitFontHeight)) {
                 // The white fill is drawn only when there is text, and it sits behind the text.
                 if (theText != null && theText.Length > 0) {
                     using (SolidBrush fill = new SolidBrush(Color.White), textBrush = new SolidBrush(txtColour)) {
@@ -61,7 +61,7 @@ namespace PDFPresenter {
             }
             // A fully transparent pen colour means no outline.
             if (penColour.A != 0)
-                using (Pen outline = new Pen(penColour, 6))
+                using (Pen outline = new Pen(penColour, PenWidth))
                     g.DrawEllipse(outline, outerRect);
         }
     }

@@ -156,7 +156,7 @@ namespace PDFPresenter
 
         public override void Draw(Control pa, Graphics g)
         {
-            Pen p = new Pen(penColour, 6); // '2' invisible on rotated page
+            Pen p = new Pen(penColour, PenWidth); // '2' invisible on rotated page
             p.EndCap = LineCap.Round;
             // An arrow head is only drawn on a straight stroke of exactly two points. It goes on
             // the start cap, so it sits on the first point.

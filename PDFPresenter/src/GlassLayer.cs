@@ -899,7 +899,7 @@ namespace PDFPresenter
 				{
 					// Live strokes are drawn in pixels for immediate feedback, while the stored
 					// point is in annotation units.
-					float lineThick = (float)AnnotationToPaintAreaCoord(6d, this.paintArea);
+					float lineThick = (float)AnnotationToPaintAreaCoord(GraphicalItem.PenWidth, this.paintArea);
 					Point newPoint = new Point(e.X, e.Y);
 					Point newAnnotationCoord = PaintAreaToAnnotationCoord(newPoint, this.paintArea);
 

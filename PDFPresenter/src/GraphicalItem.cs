@@ -232,7 +232,7 @@ namespace PDFPresenter
 
                 using (Graphics g = surface.paintArea.CreateGraphics())
                 {
-                    using (Font f = new Font("Arial", 48))
+                    using (Font f = new Font("Arial", GlassLayer.AnnotationUnitFontHeight))
                     {
                         sz = g.MeasureString(theText, f);
                     }
@@ -280,7 +280,7 @@ namespace PDFPresenter
 
                 using (Graphics g = m.paintArea.CreateGraphics())
                 {
-                    using (Font f = new Font("Arial", 48))
+                    using (Font f = new Font("Arial", GlassLayer.AnnotationUnitFontHeight))
                     {
                         sz = g.MeasureString(theText, f);
                     }
@@ -322,7 +322,7 @@ namespace PDFPresenter
                 using (SolidBrush fill = new SolidBrush(fillColour))
                     g.FillRectangle(fill, giRect);
                 using (SolidBrush textBrush = new SolidBrush(txtColour))
-                using (Font f = new Font("Arial", 48))
+                using (Font f = new Font("Arial", GlassLayer.AnnotationUnitFontHeight))
                 {
                     if (IsHighlight || penColour.A != 0)
                     {
@@ -376,8 +376,7 @@ namespace PDFPresenter
             g.TransformPoints(CoordinateSpace.Device, CoordinateSpace.World, lt);
 
             IntPtr hdc = g.GetHdc();
-            const int R2_MaskPen = 9;
-            SafeNativeMethods.SetROP2((int)hdc, R2_MaskPen);
+            SafeNativeMethods.SetROP2((int)hdc, (int)BinaryRasterOp.R2_MASKPEN);
             int brush = SafeNativeMethods.CreateSolidBrush(mask);
             brush = SafeNativeMethods.SelectObject((int)hdc, brush);
             int original = SafeNativeMethods.SelectObject((int)hdc, SafeNativeMethods.GetStockObject(8));    // NULL_BRUSH

@@ -12,7 +12,7 @@ namespace PDFPresenter {
             base.Draw(p, g);
             // A fully transparent pen colour means no outline.
             if (penColour.A != 0)
-                using (Pen outline = new Pen(penColour, 6))
+                using (Pen outline = new Pen(penColour, PenWidth))
                     g.DrawRectangle(outline, giRect);
         }
     }

@@ -45,6 +45,7 @@ namespace PDFPresenter {
     /// GDI raster operations (SetROP2 modes)
     /// </summary>
     public enum BinaryRasterOp {
+        R2_MASKPEN = 9,
         R2_COPYPEN = 13,
     }
 }
