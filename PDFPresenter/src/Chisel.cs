@@ -58,8 +58,7 @@ namespace PDFPresenter {
         public static int GetFillColourMask(Color col) {
             // Packs the colour as a GDI COLORREF, red in the low byte; for example (255,255,0)
             // gives 0x00FFFF. Alpha is dropped.
-            int fillColourMask = col.R + (col.G << 8) + (col.B << 16);
-            return fillColourMask;
+            return col.R + (col.G << 8) + (col.B << 16);
         }
 
         public unsafe static void DrawChisel(Graphics g,
@@ -94,7 +93,7 @@ namespace PDFPresenter {
             }
 
             fixed (SafeNativeMethods.Win32Point* p = win32Points) {
-                SafeNativeMethods.MoveToEx(hdc, pts[0].X, pts[0].Y, (IntPtr)0);
+                SafeNativeMethods.MoveToEx(hdc, pts[0].X, pts[0].Y, IntPtr.Zero);
                 SafeNativeMethods.PolylineTo(hdc, p, win32Points.Length);
             }
             

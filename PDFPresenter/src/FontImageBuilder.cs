@@ -83,7 +83,7 @@ namespace PDFPresenter {
         private string ToPngName(char c) {
             string sOut = string.Empty;
             for (int i = 3; i >= 0; --i) {
-                sOut += "0123456789ABCDEF"[(((int)c >> (i * 4)) & 0xF)];
+                sOut += "0123456789ABCDEF"[(c >> (i * 4)) & 0xF];
             }
             return sOut + ".png";
         }

@@ -156,8 +156,7 @@ namespace PDFPresenter {
     /// </summary>
     /// <param name="imgSize">The required image height and width in pixels</param>
     private void LoadMenuImages(int imgSize) {
-      Color transparent = Color.Transparent;
-      FontImageBuilder menuFIB = new FontImageBuilder(imgSize, transparent);
+      FontImageBuilder menuFIB = new FontImageBuilder(imgSize, Color.Transparent);
       this.MenuImages = new List<Image>();
       foreach (char ch in this.MenuCharacters) {
         this.MenuImages.Add(menuFIB.ImageFromCharacter(ch));

@@ -92,8 +92,7 @@ namespace PDFPresenter
 			set
 			{
 				this.currToolType = value;
-				Cursor newCursor = GetCursorForTool(this.currToolType);
-				this.Cursor = newCursor;
+				this.Cursor = GetCursorForTool(this.currToolType);
 				// Entering select mode starts with an empty selection.
 				if (this.currToolType == ToolType.TTSelect)
 				{
@@ -228,7 +227,7 @@ namespace PDFPresenter
 				{
 					// Letterbox fit. For example, a 1000x1500 image on an 800x600 panel: 0.667 <
 					// 1.333, so scale = 600 / 1500 = 0.4, width = 400, left = 200.
-					if ((double)currImage.Width / (double)currImage.Height < (double)this.Width / this.Height)  // image narrower than panel
+					if ((double)currImage.Width / currImage.Height < (double)this.Width / this.Height)  // image narrower than panel
 					{
 						double scale = (double)this.Height / currImage.Height;
 						paintArea.Top = 0;
@@ -248,7 +247,7 @@ namespace PDFPresenter
 				else
 				{
 					//measure height in terms of half the image
-					if ((double)currImage.Width / (double)currImage.Height > (double)this.Width / 2 / this.Height)
+					if ((double)currImage.Width / currImage.Height > (double)this.Width / 2 / this.Height)
 					{
 						paintArea.Left = 0;
 						paintArea.Width = this.Width;
@@ -615,7 +614,7 @@ namespace PDFPresenter
 
 		#region -- event handlers --
 
-		private readonly System.Collections.Generic.Stack<GraphicalItem> redoList = new System.Collections.Generic.Stack<GraphicalItem>();
+		private readonly Stack<GraphicalItem> redoList = new Stack<GraphicalItem>();
 		private List<GraphicalItem> selectedList = new List<GraphicalItem>();
 
 		private void PaintArea_MouseDown(object sender, MouseEventArgs e)

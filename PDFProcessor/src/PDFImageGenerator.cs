@@ -60,8 +60,8 @@ namespace PDFProcessor
                 // Data arriving after the wait can still be written while the buffers are being
                 // read back. The returned text then holds output followed by errors, not
                 // interleaved.
-                proc.OutputDataReceived += (sender, arg) => { outw.WriteLine(arg.Data); }; ;
-                proc.ErrorDataReceived += (sender, arg) => { oute.WriteLine(arg.Data); }; ;
+                proc.OutputDataReceived += (sender, arg) => { outw.WriteLine(arg.Data); };
+                proc.ErrorDataReceived += (sender, arg) => { oute.WriteLine(arg.Data); };
 
                 proc.StartInfo.FileName = cmd;
                 proc.StartInfo.Arguments = args;
@@ -78,8 +78,8 @@ namespace PDFProcessor
 
                 outw.Flush();
                 oute.Flush();
-                outs.Seek(0, System.IO.SeekOrigin.Begin);
-                errs.Seek(0, System.IO.SeekOrigin.Begin);
+                outs.Seek(0, SeekOrigin.Begin);
+                errs.Seek(0, SeekOrigin.Begin);
 
                 StringBuilder sb = new StringBuilder();
                 using (StreamReader stdoutReader = new StreamReader(outs))
@@ -104,7 +104,7 @@ namespace PDFProcessor
             }
             if (!File.Exists(filePath) || !filePath.EndsWith(".pdf", StringComparison.CurrentCultureIgnoreCase))
             {
-                throw new ArgumentException($"Non-existent file, or not a PDF file");
+                throw new ArgumentException("Non-existent file, or not a PDF file");
             }
             PageDimension[] ret = null;
             using (PdfSharp.Pdf.PdfDocument doc = PdfSharp.Pdf.IO.PdfReader.Open(filePath, PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import))
@@ -134,7 +134,7 @@ namespace PDFProcessor
             }
             if (!File.Exists(pdfPath) || !pdfPath.EndsWith(".pdf", StringComparison.CurrentCultureIgnoreCase))
             {
-                throw new ArgumentException($"Not a valid PDF file to be rasterized");
+                throw new ArgumentException("Not a valid PDF file to be rasterized");
             }
             if (pixelsPerInch < 72 || pixelsPerInch > 1200)
             {
