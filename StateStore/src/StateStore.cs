@@ -7,7 +7,7 @@ using System.Runtime.Serialization.Formatters.Binary;
 namespace StateStore {
 
     /// <summary>
-    // The store is a simple dictionary
+    /// The store is a simple dictionary
     /// </summary>
     [Serializable]
     public class StateStore {
