@@ -10,7 +10,7 @@ using Xunit;
 
 namespace PDFPresenter.Tests {
     /// <summary>
-    /// The jobs of the main window, through its menu handlers
+    /// What the main window does, through its menu handlers
     /// </summary>
     public class FrmMainTests {
         private static RectShape Box(GlassLayer glass) {
