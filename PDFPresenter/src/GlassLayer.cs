@@ -985,8 +985,8 @@ namespace PDFPresenter
 				if (this.MirrorForm != null && this.MirrorForm.CanDraw)
 				{
 					// Converts the arrow bounds from annotation units to mirror pixels.
-					Rectangle rawButtonR = ScaleRect(this.bigArrowRect, this.MirrorForm.paintArea.Width, 4096);
-					this.MirrorForm.paintArea.Invalidate(rawButtonR);
+					Rectangle mirrorArrowRect = ScaleRect(this.bigArrowRect, this.MirrorForm.paintArea.Width, 4096);
+					this.MirrorForm.paintArea.Invalidate(mirrorArrowRect);
 					this.MirrorForm.paintArea.Update();
 				}
 
