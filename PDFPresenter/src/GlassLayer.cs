@@ -856,8 +856,8 @@ namespace PDFPresenter
 
 				using (Graphics gr = this.paintArea.CreateGraphics())
 				{
-					float htArrowToGraphicsDim = (float)(this.paintArea.Width / 4096d);
-					gr.ScaleTransform(htArrowToGraphicsDim, htArrowToGraphicsDim);
+					float arrowToGraphicsDim = (float)(this.paintArea.Width / 4096d);
+					gr.ScaleTransform(arrowToGraphicsDim, arrowToGraphicsDim);
 					gr.SmoothingMode = SmoothingMode.AntiAlias;
 					gr.FillPolygon(new SolidBrush(Color.LightBlue), aPoints);
 					gr.DrawPolygon(new Pen(Color.DarkBlue, 3f), aPoints);
@@ -868,8 +868,8 @@ namespace PDFPresenter
 					using (Graphics gr = this.MirrorForm.paintArea.CreateGraphics())
 					{
 						gr.SmoothingMode = SmoothingMode.AntiAlias;
-						float htArrowToGraphicsDim = (float)(this.MirrorForm.paintArea.Width / 4096d);
-						gr.ScaleTransform(htArrowToGraphicsDim, htArrowToGraphicsDim);
+						float arrowToGraphicsDim = (float)(this.MirrorForm.paintArea.Width / 4096d);
+						gr.ScaleTransform(arrowToGraphicsDim, arrowToGraphicsDim);
 						gr.FillPolygon(new SolidBrush(Color.LightBlue), aPoints);
 						gr.DrawPolygon(new Pen(Color.DarkBlue, 3f), aPoints);
 					}
@@ -925,13 +925,13 @@ namespace PDFPresenter
 							}
 							else // a lovely freehand line
 							{
-								Pen htPen = new Pen(
+								Pen linePen = new Pen(
 									this.CurrPenColour, lineThick)
 								{
 									StartCap = LineCap.Round,
 									EndCap = LineCap.Round
 								};
-								gr.DrawLine(htPen, this.prevPoint, newPoint);
+								gr.DrawLine(linePen, this.prevPoint, newPoint);
 
 								if (this.MirrorForm != null && this.MirrorForm.CanDraw)
 								{
@@ -940,11 +940,11 @@ namespace PDFPresenter
 										mpGr.SmoothingMode = SmoothingMode.AntiAlias;
 										float scale = this.MirrorForm.paintArea.Width / (float)this.paintArea.Width;
 										mpGr.ScaleTransform(scale, scale);
-										mpGr.DrawLine(htPen, this.prevPoint, newPoint);
+										mpGr.DrawLine(linePen, this.prevPoint, newPoint);
 									}
 								}
 
-								htPen.Dispose();
+								linePen.Dispose();
 							}
 						}
 					}
@@ -1030,9 +1030,9 @@ namespace PDFPresenter
 			if (this.StripTeaseYCoord < GlassLayer.NoStripTease)
 			{
 				int stripPixel = AnnotationToPaintAreaCoord(this.StripTeaseYCoord, this.paintArea);
-				using (SolidBrush htBrush = new SolidBrush(Color.FromArgb(64, this.CurrPenColour)))
+				using (SolidBrush stripBrush = new SolidBrush(Color.FromArgb(64, this.CurrPenColour)))
 				{
-					gr.FillRectangle(htBrush, 0, stripPixel, this.paintArea.Width, this.paintArea.Height - stripPixel);
+					gr.FillRectangle(stripBrush, 0, stripPixel, this.paintArea.Width, this.paintArea.Height - stripPixel);
 				}
 			}
 
@@ -1040,12 +1040,12 @@ namespace PDFPresenter
 			if (this.MirrorForm != null && this.MirrorForm.ForcedBlank)
 			{
 				// Dims this layer and labels it whenever the mirror is forced blank.
-				using (SolidBrush htBrush = new SolidBrush(Color.FromArgb(64, Color.Black)))
+				using (SolidBrush dimBrush = new SolidBrush(Color.FromArgb(64, Color.Black)))
 				using (StringFormat stringFormat = StringFormat.GenericDefault)
 				using (Font blankFont = new Font("Arial", 84))
 				using (SolidBrush textBrush = new SolidBrush(Color.Red))
 				{
-					gr.FillRectangle(htBrush, 0, 0, this.paintArea.Width, this.paintArea.Height);
+					gr.FillRectangle(dimBrush, 0, 0, this.paintArea.Width, this.paintArea.Height);
 					stringFormat.Alignment = StringAlignment.Center;
 					stringFormat.LineAlignment = StringAlignment.Center;
 
